@@ -26,7 +26,7 @@ public class SpecialEntity : MonoBehaviour
             // Collision with edge collider
             Destroy(gameObject);
         }
-        else if (collision.gameObject.CompareTag("Ball"))
+        else if (collision.gameObject.CompareTag("Balle"))
         {
             // Collision with ball
             GameManager.Instance.AddScore(15);
