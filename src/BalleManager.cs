@@ -93,7 +93,7 @@ public class BalleManager : MonoBehaviour
             GameManager.Instance.GameOver();
         }
 
-        if (GameManager.Instance!.isPaused)
+        if (GameManager.Instance.isPaused)
         {
             // Pausing works by stopping the time scale, which freezes physics and WaitForSeconds
             // timers too.
