@@ -208,7 +208,7 @@ public class BriquesManager : MonoBehaviour
                     if (i == 3)
                     {
                         nouvellebriqueindesctructible = Instantiate(briqueIndestructible);
-                        nouvellebriqueindesctructible.transform.position = new Vector3(startpositionx = startpositionx - (spacing * -1), startpositiony, 0) * 1;
+                        nouvellebriqueindesctructible.transform.position = new Vector3(startpositionx = startpositionx - (spacing * -1), startpositiony, 0);
                         if (j == 1 || j == 2 || j == 4 || j == 6 || j == 7)
                         {
                             Destroy(nouvelleBrique);
